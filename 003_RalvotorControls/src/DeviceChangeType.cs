@@ -1,0 +1,16 @@
+namespace Ralvotor.Controls {
+    /// <summary>
+    /// The type of device change event.
+    /// </summary>
+    public enum DeviceChangeType {
+        /// <summary>
+        /// A device has been arrived.
+        /// </summary>
+        PlugIn=0x8000,
+
+        /// <summary>
+        /// A device has beed removed.
+        /// </summary>
+        PlugOut=0x8004,
+    }
+}
