@@ -69,6 +69,7 @@ namespace Ralvotor.Controls
             worker = new BackgroundWorker();
             worker.DoWork += OnWorkerDoWork;
             worker.RunWorkerCompleted += OnWorkerCompleted;
+            window = new MessageWindow(this);
         }
 
         private void OnWorkerDoWork(object sender, DoWorkEventArgs e)
