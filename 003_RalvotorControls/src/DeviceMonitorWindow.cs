@@ -39,7 +39,7 @@ namespace Ralvotor.Controls
             public MessageWindow(DeviceMonitor monitor)
             {
                 this.monitor = monitor;
-                CreateHandle(new CreateParams());
+                CreateHandle(new CreateParams { Caption = "" });
             }
 
             protected override void WndProc(ref Message m)
