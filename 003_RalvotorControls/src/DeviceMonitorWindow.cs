@@ -27,7 +27,15 @@ namespace Ralvotor.Controls
         {
             if (disposing)
             {
-                window.DestroyHandle();
+                try
+                {
+                    window.DestroyHandle();
+                }
+                catch (InvalidCastException)
+                {
+                    // Mono's X11 driver destroys only a Control's window; there the handle is let go.
+                    window.ReleaseHandle();
+                }
             }
             base.Dispose(disposing);
         }
