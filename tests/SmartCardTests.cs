@@ -19,6 +19,8 @@ namespace Ralvotor.Tests
                 Exception expected = Marshal.GetExceptionForHR(NoDevice);
                 Exception thrown = Assert.Throws(expected.GetType(), () => card.Execute("check", new byte[] { 1 }, new byte[8]));
                 Assert.Equal(expected.Message, thrown.Message);
+                COMException invalid = Assert.Throws<COMException>(() => card.Execute("", new byte[] { 1 }, new byte[8]));
+                Assert.Equal(87, invalid.ErrorCode);
                 card.Close();
             }
         }

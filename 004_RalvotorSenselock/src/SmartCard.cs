@@ -121,9 +121,11 @@ namespace Ralvotor.Senselock
 			bool flag = SmartCard.EleExecute(this.info, module, inputBuffer, inputBuffer.Length, outputBuffer, outputBuffer.Length, ref result);
 			if (!flag)
 			{
-				// ThrowExceptionForHR throws only for negative codes. A zero or positive error
-				// code falls through and the result is returned as usual.
-				Marshal.ThrowExceptionForHR(SmartCard.EleGetLastError());
+				// ThrowExceptionForHR throws only for negative codes, so a zero or positive error
+				// code is thrown as a COMException carrying it.
+				int error = SmartCard.EleGetLastError();
+				Marshal.ThrowExceptionForHR(error);
+				throw new COMException(null, error);
 			}
 			return result;
 		}
