@@ -102,8 +102,7 @@ namespace Ralvotor.Senselock
 			// The null arguments apply no device number, description or serial filter, so the
 			// first attached key is opened. The context is filled in place through the [In][Out]
 			// class argument.
-			bool flag = SmartCard.EleOpenFirstDevice(null, null, null, 1, this.info);
-			if (!flag)
+			if (!SmartCard.EleOpenFirstDevice(null, null, null, 1, this.info))
 			{
 				// Open gives no device error code on failure, unlike Execute.
 				throw new Exception();
@@ -118,8 +117,7 @@ namespace Ralvotor.Senselock
 		public virtual int Execute(string module, byte[] inputBuffer, byte[] outputBuffer)
 		{
 			int result = -1;
-			bool flag = SmartCard.EleExecute(this.info, module, inputBuffer, inputBuffer.Length, outputBuffer, outputBuffer.Length, ref result);
-			if (!flag)
+			if (!SmartCard.EleExecute(this.info, module, inputBuffer, inputBuffer.Length, outputBuffer, outputBuffer.Length, ref result))
 			{
 				// ThrowExceptionForHR throws only for negative codes, so a zero or positive error
 				// code is thrown as a COMException carrying it.
