@@ -11,7 +11,7 @@ namespace Ralvotor.Core
 	public interface IChipset : IDisposable
 	{
 		object Id { get; set; }
-		Ralvotor.Core.Cpu Cpu { get; set; }
+		Cpu Cpu { get; set; }
 		Flash Flash { get; set; }
 		IPort Port { get; set; }
 		
