@@ -4,12 +4,12 @@ namespace Ralvotor.Controls {
     /// </summary>
     public enum DeviceChangeType {
         /// <summary>
-        /// A device has been arrived.
+        /// A device has arrived.
         /// </summary>
         PlugIn=0x8000,
 
         /// <summary>
-        /// A device has beed removed.
+        /// A device has been removed.
         /// </summary>
         PlugOut=0x8004,
     }
